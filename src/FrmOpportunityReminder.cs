@@ -65,7 +65,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
         public FrmOpportunityReminder(ServerCluster.Opportunity.Opportunity opp)
             : base(opp)
         {
-            if (opp.Classification == OpportunityClassification.RealOpportunity)
+            if (opp.Classification == OpportunityClassification.Opportunity)
                 m_imgDesc.Image = ControlIconList.ImageList.Images[ControlIconList.Opportunity];
             else
                 m_imgDesc.Image = ControlIconList.ImageList.Images[ControlIconList.Lead];

@@ -1113,7 +1113,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
             var dic = ServerProvider.Server.OpportunityPropertyDB.LoadAll();
             // Stages are listed in their configured Order and types alphabetically by name.
             var lstPhase = from t in dic.Values
-                           where t.PropertyType == OpportunityPropertyType.State
+                           where t.PropertyType == OpportunityPropertyType.Stage
                          orderby t.Order ascending
                            select t;
             var lstType = from t in dic.Values

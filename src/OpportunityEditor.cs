@@ -8,7 +8,6 @@ using PELDEBEX.Client.Framework.Attributes;
 using PELDEBEX.Client.Framework.Generic;
 using PELDEBEX.Client.Global;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Client.Library.Entity;
 using PELDEBEX.ServerCluster.Common;
 using PELDEBEX.ServerCluster.Opportunity;
 

@@ -7,9 +7,7 @@ using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Common;
 
 using DevExpress.XtraEditors;
-using DevExpress.XtraTab;
 using DevExpress.XtraBars;
-using PELDEBEX.Framework;
 
 namespace PELDEBEX.Client.Opportunity.Editor
 {
