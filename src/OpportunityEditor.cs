@@ -412,6 +412,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                 m_createdItemLink = new ItemLink();
                 m_createdItemLink.PrimaryId = frmOpp.Opportunity.Opportunity.Id;
                 m_createdItemLink.PrimaryType = LinkedItemType.Opportunity;
+                m_createdItemLink.SecondaryType = itemType;
 
                 string to = GetToList(linkedEntities);
                 // The opportunity editor module acts as the parent for every composed item.

@@ -42,6 +42,13 @@ namespace Tests
                     ready.WaitOne();
                 }
                 m_host.Invoke((MethodInvoker)(() => { m_server = new InMemoryServer(); m_shell = Program.Start(m_server); m_shell.Show(); }));
+                // The windows close on their own thread before the runner unloads the tests.
+                AppDomain.CurrentDomain.DomainUnload += (s, e) => m_host.Invoke((MethodInvoker)(() =>
+                {
+                    m_shell.Dispose();
+                    m_host.Dispose();
+                    Application.ExitThread();
+                }));
             }
         }
 
@@ -66,12 +73,12 @@ namespace Tests
         }
 
         /// <summary>Answers the next dialog of that type once it shows: the timer runs in its modal loop.</summary>
-        public static void Answer<T>(Action<T> answer) where T : Form
+        public static void Answer<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && (which == null || which(f)));
                 if (form == null) return;
                 timer.Dispose();
                 answer(form);
@@ -89,6 +96,16 @@ namespace Tests
                 Click(box, result.ToString());
             });
             return () => text;
+        }
+
+        /// <summary>Answers the next file dialog with the file, as a user types its name and clicks Open.</summary>
+        public static void AnswerFileDialog(string path)
+        {
+            Answer<Form>(dialog =>
+            {
+                dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            }, dialog => dialog.GetType().Name == "DialogForm");
         }
 
         public static T Find<T>(Control parent, string name) where T : Control

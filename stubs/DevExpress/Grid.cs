@@ -108,6 +108,8 @@ namespace DevExpress.XtraGrid.Columns
                 if (View != null) View.SortBy(this);
             }
         }
+
+        internal void ClearSortOrder() { m_sortOrder = ColumnSortOrder.None; }
     }
 
     public class GridColumnCollection : List<GridColumn>
@@ -267,7 +269,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             m_sortColumn = column.SortOrder == ColumnSortOrder.None ? null : column;
             foreach (GridColumn other in m_columns)
-                if (other != column && other.SortOrder != ColumnSortOrder.None) other.SortOrder = ColumnSortOrder.None;
+                if (other != column) other.ClearSortOrder();
             RefreshData();
         }
 
