@@ -45,7 +45,11 @@ namespace DevExpress.XtraBars
 
     public class BarItems : List<BarItem> { }
 
-    public class BarDockControl : Panel { }
+    /// <summary>Where bars dock; the module has no bars, so it stays hidden.</summary>
+    public class BarDockControl : Panel
+    {
+        public BarDockControl() { Visible = false; }
+    }
 
     public class LinkPersistInfo
     {
