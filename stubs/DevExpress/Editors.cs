@@ -71,7 +71,7 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
 
-        /// <summary>Text that names an item selects it, also when the text editor is disabled.</summary>
+        /// <summary>Text that names an item selects it.</summary>
         public override string Text
         {
             get { return base.Text; }
@@ -79,8 +79,14 @@ namespace DevExpress.XtraEditors
             {
                 int index = FindStringExact(value);
                 if (index >= 0) SelectedIndex = index;
-                else if (DropDownStyle != ComboBoxStyle.DropDownList) base.Text = value;
+                else base.Text = value;
             }
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            e.Handled = m_properties.TextEditStyle == TextEditStyles.DisableTextEditor;
+            base.OnKeyPress(e);
         }
 
         protected override void OnSelectedIndexChanged(EventArgs e)

@@ -96,22 +96,17 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemComboBox : RepositoryItem
     {
-        private readonly ComboBox m_owner;
         private readonly ComboBoxItemCollection m_items;
 
         internal RepositoryItemComboBox(ComboBox owner)
         {
-            m_owner = owner;
             m_items = new ComboBoxItemCollection(owner);
         }
 
         public ComboBoxItemCollection Items { get { return m_items; } }
 
-        public TextEditStyles TextEditStyle
-        {
-            get { return m_owner.DropDownStyle == ComboBoxStyle.DropDownList ? TextEditStyles.DisableTextEditor : TextEditStyles.Standard; }
-            set { m_owner.DropDownStyle = value == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList; }
-        }
+        /// <summary>With the text editor disabled, the user only picks; code may still set any text.</summary>
+        public TextEditStyles TextEditStyle { get; set; }
     }
 
     public class RepositoryItemImageComboBox : RepositoryItemComboBox
