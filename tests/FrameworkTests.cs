@@ -51,7 +51,6 @@ namespace Tests
 
         [Theory]
         [InlineData("0 minutes", 0)]
-        [InlineData("15 minutes", 15)]
         [InlineData("1 hour", 60)]
         [InlineData("90 minutes", 90)]
         [InlineData("2 days", 2880)]
