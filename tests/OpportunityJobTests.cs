@@ -135,12 +135,15 @@ namespace Tests
             {
                 FrmOpportunityViewer frm = Open("J5 deal");
                 CheckEdit reminder = UI.Find<CheckEdit>(frm, "m_chkReminder");
+                DateEdit closeDate = UI.Find<DateEdit>(frm, "m_dtCloseDate");
                 Func<string> refused = UI.AnswerBox(DialogResult.OK);
                 reminder.Checked = true;
                 Assert.Equal(LanguageService.GetString("Form.Opportunity.Viewer.FrmOpportunitykViewer.SetCloseDate.Message"), refused());
                 Assert.False(reminder.Checked);
 
-                UI.Find<DateEdit>(frm, "m_dtCloseDate").EditValue = DateTime.Today.AddDays(10);
+                // The user ticks the close date's box: the date it shows is the close date.
+                UI.ClickAt(closeDate, 10, closeDate.Height / 2);
+                Assert.Equal(closeDate.Value, closeDate.EditValue);
                 reminder.Checked = true;
                 UI.Find<ComboBoxEdit>(frm, "m_cmbReminderType").SelectedIndex = 1;
                 UI.Find<ComboBoxEdit>(frm, "m_cmbReminder").Text = "1 hour";
@@ -148,9 +151,15 @@ namespace Tests
                 Reminder stored = Stored("J5 deal").Reminder;
                 Assert.Equal(ReminderType.Email, stored.ReminderType);
                 Assert.Equal(60, stored.TimeBeforeStart);
-                Assert.Equal(DateTime.Today.AddDays(10), Stored("J5 deal").Opportunity.ExpiryDate);
+                Assert.Equal(closeDate.Value, Stored("J5 deal").Opportunity.ExpiryDate);
 
+                // Unticked, the box clears the close date, and a reminder is refused again.
                 reminder.Checked = false;
+                UI.ClickAt(closeDate, 10, closeDate.Height / 2);
+                Assert.Null(closeDate.EditValue);
+                refused = UI.AnswerBox(DialogResult.OK);
+                reminder.Checked = true;
+                Assert.Equal(LanguageService.GetString("Form.Opportunity.Viewer.FrmOpportunitykViewer.SetCloseDate.Message"), refused());
                 UI.Click(frm, "m_cmdOK");
                 Assert.Null(Stored("J5 deal").Reminder);
             });

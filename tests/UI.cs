@@ -118,6 +118,14 @@ namespace Tests
             Find<Button>(parent, name).PerformClick();
         }
 
+        /// <summary>A left click at that point of the control, through its window procedure as a user's click comes.</summary>
+        public static void ClickAt(Control control, int x, int y)
+        {
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (int msg in new[] { 0x201, 0x202 })   // WM_LBUTTONDOWN, WM_LBUTTONUP
+                wndProc.Invoke(control, new object[] { Message.Create(control.Handle, msg, (IntPtr)(0x202 - msg), (IntPtr)((y << 16) | x)) });
+        }
+
         /// <summary>A private field of the object, for what the user sees but no name reaches.</summary>
         public static T Field<T>(object owner, string name)
         {

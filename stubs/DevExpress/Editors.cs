@@ -154,6 +154,16 @@ namespace DevExpress.XtraEditors
             m_editValue = Checked ? (object)Value : null;
             if (EditValueChanged != null) EditValueChanged(this, e);
         }
+
+        // Mono raises no ValueChanged when a click or the space key ticks or unticks the box.
+        protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); OnUserChecked(e); }
+
+        protected override void OnKeyPress(KeyPressEventArgs e) { base.OnKeyPress(e); OnUserChecked(e); }
+
+        private void OnUserChecked(EventArgs e)
+        {
+            if (Checked != (m_editValue != null)) OnValueChanged(e);
+        }
     }
 
     public class SpinEdit : NumericUpDown
