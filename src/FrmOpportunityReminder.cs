@@ -126,10 +126,10 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     }
                     else
                     {
-                        // When the chosen delay reaches past expiry, the saved value is the chosen
-                        // delay negated; newRemind here does not feed into it.
+                        // When the chosen delay reaches past expiry, the saved value is negative:
+                        // the whole minutes from expiry to now plus the chosen delay.
                         TimeSpan newRemind = (DateTime.Now + remind) - expiryDate;
-                        opp.Reminder.TimeBeforeStart = -(int)remind.TotalMinutes;
+                        opp.Reminder.TimeBeforeStart = -(int)newRemind.TotalMinutes;
                     }
 
                     // Saves through ServerProvider.Server, whereas the reads go through

@@ -340,14 +340,15 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     {
                           foreach (var entity in args.Entities)
                           {
-                              // Each entity is related separately. A parent entity that also
-                              // appears in Entities gets inserted twice.
+                              // Each entity is related separately.
                               ItemRelation xRelation = new ItemRelation(entity.EntityType, entity.Id, ItemType.Opportunity, oppLong.Opportunity.Id);
                               ServerProvider.Server.ItemRelationDB.Insert(xRelation);
                           }
                     }
 
-                    if (args.ParentEntity != null)
+                    // A parent entity that also appears in Entities is related only once.
+                    if (args.ParentEntity != null &&
+                        (args.Entities == null || !args.Entities.Any(e => e.EntityType == args.ParentEntity.EntityType && e.Id == args.ParentEntity.Id)))
                     {
                         ItemRelation xRelation = new ItemRelation(args.ParentEntity.EntityType, args.ParentEntity.Id, ItemType.Opportunity, oppLong.Opportunity.Id);
                         ServerProvider.Server.ItemRelationDB.Insert(xRelation);

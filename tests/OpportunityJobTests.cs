@@ -63,7 +63,7 @@ namespace Tests
                 Assert.Equal("EUR", stored.Currency.Name);
                 Assert.Equal(OpportunityClassification.Opportunity, stored.Opportunity.Classification);
                 IEnumerable<Guid> related = UI.Db.ItemRelationDB.ListAll(ItemType.Opportunity, stored.Opportunity.Id).Select(r => r.LeftId);
-                Assert.Equal(UI.Server.Entities.Where(e => e.Name == "Acme Ltd" || e.Name == "Dana Buyer").Select(e => e.Id).OrderBy(i => i), related.Distinct().OrderBy(i => i));
+                Assert.Equal(UI.Server.Entities.Where(e => e.Name == "Acme Ltd" || e.Name == "Dana Buyer").Select(e => e.Id).OrderBy(i => i), related.OrderBy(i => i));
                 Assert.Contains(UI.Find<ListBox>(UI.Shell, "m_lstOpportunities").Items.Cast<Opportunity>(), o => o.Name == "J1 deal");
 
                 // With no title, the name comes from the first entity selected in the shell.

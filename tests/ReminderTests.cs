@@ -57,10 +57,13 @@ namespace Tests
                 int left = OpportunityJobTests.Stored("J9 deal").Reminder.TimeBeforeStart;
                 Assert.InRange(left, (int)(expiry.ToLocalTime().Date - DateTime.Now.AddDays(1)).TotalMinutes, (int)(expiry.ToLocalTime().Date - before.AddDays(1)).TotalMinutes);
 
-                // A delay past the close date is stored negated.
+                // A delay past the close date is stored as the negated minutes from the close date
+                // to now plus the delay, so the reminder falls due two weeks from now.
                 UI.OnShell("J9 deal", "m_cmdReminder");
+                before = DateTime.Now;
                 Snooze(UI.OpenForm<FrmOpportunityReminder>(), "2 weeks");
-                Assert.Equal(-20160, OpportunityJobTests.Stored("J9 deal").Reminder.TimeBeforeStart);
+                int past = OpportunityJobTests.Stored("J9 deal").Reminder.TimeBeforeStart;
+                Assert.InRange(past, -(int)(DateTime.Now.AddDays(14) - expiry.ToLocalTime().Date).TotalMinutes, -(int)(before.AddDays(14) - expiry.ToLocalTime().Date).TotalMinutes);
 
                 UI.OnShell("J9 deal", "m_cmdReminder");
                 Assert.False(OpportunityJobTests.Stored("J9 deal").Reminder.Notified);
