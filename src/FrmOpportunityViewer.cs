@@ -235,8 +235,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     // Handled is set before the lookups. A failure in them is swallowed below and
                     // leaves Result at its default, so those rows compare as equal.
                     e.Handled = true;
-                    int i1 = GetImageIndex((Guid) rowv1["Id"]);
-                    int i2 = GetImageIndex((Guid) rowv2["Id"]);
+                    int i1 = (int) ((ItemLink) rowv1["Item"]).SecondaryType;
+                    int i2 = (int) ((ItemLink) rowv2["Item"]).SecondaryType;
 
                     e.Result = Comparer.Default.Compare(i1, i2);
                 }
@@ -246,40 +246,6 @@ namespace PELDEBEX.Client.Opportunity.Editor
                 // ReSharper restore EmptyGeneralCatchClause
             {
             }
-        }
-
-        //Return the image index of an item by obtaining its type
-        private int GetImageIndex(Guid id)
-        {
-            try
-            {
-                // Saved links are searched first, then links added in this session. An id found in
-                // neither gives 0.
-                foreach (Guid key in m_items.Keys)
-                {
-                    if (key == id)
-                    {
-                        return (int) m_items[key].SecondaryType;
-                    }
-                }
-
-                foreach (ItemLink link in m_addedItems)
-                {
-                    if (link.Id == id)
-                    {
-                        return (int) link.SecondaryType;
-                    }
-                }
-            }
-                // ReSharper disable EmptyGeneralCatchClause
-            catch
-                // ReSharper restore EmptyGeneralCatchClause
-            {
-            }
-
-            // 0 is the fallback when the id is unknown or the lookup fails. Such rows sort with
-            // whatever SecondaryType casts to 0.
-            return 0;
         }
 
         /// <summary>
@@ -300,13 +266,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
 
                 Quote q = null;
 
-                Guid id = (Guid) row["Id"];
-                // Quotes already saved are found by id in m_quotes. Any other row is taken from
-                // the quotes added in this session.
-                if (id != Guid.Empty && m_quotes[id] != null)
-                    q = m_quotes[id];
-                else
-                    q = m_addedQuotes.First(x => x.Id == id);
+                // Each row holds its own quote, saved or added in this session.
+                q = (Quote) row["Item"];
 
                 if (q != null)
                 {
@@ -425,13 +386,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
 
             ItemLink link = null;
 
-            Guid id = (Guid)row["Id"];
-            // Saved links are looked up by id in m_items. Any other row is taken from the links
-            // added in this session.
-            if (id != Guid.Empty && m_items[id] != null)
-                link = m_items[id];
-            else
-                link = m_addedItems.First(x => x.Id == id);
+            // Each row holds its own link, saved or added in this session.
+            link = (ItemLink) row["Item"];
 
             if (link != null)
             {
@@ -508,11 +464,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
 
             ItemLink link = null;
 
-            Guid id = (Guid)row["Id"];
-            if (id != Guid.Empty && m_items[id] != null)
-                link = m_items[id];
-            else
-                link = m_addedItems.First(x => x.Id == id);
+            link = (ItemLink) row["Item"];
 
             // Get the module 
             IModule module = ModuleInfoCollection.InstanceOf()[
@@ -565,11 +517,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
 
             Quote q = null;
 
-            Guid id = (Guid)row["Id"];
-            if (id != Guid.Empty && m_quotes[id] != null)
-                q = m_quotes[id];
-            else
-                q = m_addedQuotes.First(x => x.Id == id);
+            q = (Quote) row["Item"];
 
             if (q != null)
             {
@@ -619,11 +567,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
 
             Quote q = null;
 
-            Guid id = (Guid) row["Id"];
-            if (id != Guid.Empty && m_quotes[id] != null)
-                q = m_quotes[id];
-            else
-                q = m_addedQuotes.First(x => x.Id == id);
+            q = (Quote) row["Item"];
 
             if (q != null)
             {
@@ -675,7 +619,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                 if(frm.ShowDialog() == DialogResult.OK)
                 {
                     // The row is added by position, so the values must follow the column order
-                    // defined in RefreshGui: Id, QuoteName, ExpiryDate, Modified.
+                    // defined in RefreshGui: Id, QuoteName, ExpiryDate, Modified, Item.
                     m_addedQuotes.Add(frm.Quote);
                     string user = UserDB.UserFromUserId(q.UserId).Name;
 
@@ -683,7 +627,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     DataRow row = m_quotesData.Rows.Add(new object[]{q.Id,
                                                                  q.Name,
                                                                  q.ExpiryDate,
-                                                                 user});
+                                                                 user,
+                                                                 q});
                     
                     m_gvwQuotes.RefreshData();
                     SetQuoteButtons();
@@ -880,6 +825,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     m_itemsData.Columns.Add("Subject", typeof(string));
                     m_itemsData.Columns.Add("Date", typeof(DateTime));
                     m_itemsData.Columns.Add("Type", typeof(Image));
+                    m_itemsData.Columns.Add("Item", typeof(ItemLink));
 
                     // Create a new ItemLink
                     ItemLink link = new ItemLink();
@@ -902,6 +848,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     row["Subject"] = link.Subject;
                     row["Type"] = ControlIconList.ImageList.Images[ControlIconList.Email];
                     row["Date"] = link.Date.ToLocalTime(); // Use local time
+                    row["Item"] = link;
                     m_itemsData.Rows.Add(row);
 
                     // Use this table as our source
@@ -1222,6 +1169,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     m_quotesData.Columns.Add("QuoteName", typeof(string));
                     m_quotesData.Columns.Add("ExpiryDate", typeof(DateTime));
                     m_quotesData.Columns.Add("Modified", typeof(string));
+                    m_quotesData.Columns.Add("Item", typeof(Quote));
                     IList<Quote> qs = ServerProvider.Server.QuoteDB.LoadAll(m_opportunity.Opportunity.Id);
                     foreach (Quote q in qs)
                     {
@@ -1238,6 +1186,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                         Framework.Business.UserItem user = UserDB.UserFromUserId(q.UserId);
                         // A quote whose user is unknown gets an empty Modified cell.
                         if (user != null) row["Modified"] = user.Name;
+                        row["Item"] = q;
                         m_quotesData.Rows.Add(row);
                     }
 
@@ -1255,6 +1204,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     m_itemsData.Columns.Add("Subject", typeof(string));
                     m_itemsData.Columns.Add("Date", typeof(DateTime));
                     m_itemsData.Columns.Add("Type", typeof(Image));
+                    m_itemsData.Columns.Add("Item", typeof(ItemLink));
                     IList<ItemLink> links = ServerProvider.Server.ItemLinkDB.ListAll(LinkedItemType.Opportunity, m_opportunity.Opportunity.Id);
                     foreach (ItemLink link in links)
                     {
@@ -1287,6 +1237,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                         }                        
                         
                         row["Date"] = link.Date.ToLocalTime(); // Use Local Time
+                        row["Item"] = link;
                         m_itemsData.Rows.Add(row);
                     }
 
@@ -1431,7 +1382,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
             DataRow row = m_itemsData.Rows.Add(new object[] { item.Id,
                                                             item.Subject,
                                                             item.Date,
-                                                            img });
+                                                            img,
+                                                            item });
 
             // Fill the GUI
             m_gvwItems.RefreshData();

@@ -69,10 +69,20 @@ namespace Tests
                 });
                 UI.Click(frm, "m_cmdNewQuote");
                 Assert.Equal(LanguageService.GetString("Form.Opportunity.Viewer.FrmQuoteViewer.Validation.Message1"), refused);
-                Assert.Equal(new object[] { "Offer A" }, ViewTests.Rows(frm, "m_gvwQuotes", "QuoteName"));
+                UI.Answer<FrmQuoteViewer>(quote => { UI.Find<TextEdit>(quote, "m_txtName").Text = "Offer Z"; UI.Click(quote, "m_cmdOK"); });
+                UI.Click(frm, "m_cmdNewQuote");
+                Assert.Equal(new object[] { "Offer A", "Offer Z" }, ViewTests.Rows(frm, "m_gvwQuotes", "QuoteName"));
+
+                // The second unsaved row leads to its own quote, not to the first.
+                string shown = null;
+                UI.Answer<FrmQuoteViewer>(quote => { shown = UI.Find<TextEdit>(quote, "m_txtName").Text; UI.Find<TextEdit>(quote, "m_txtName").Text = "Offer Y"; UI.Click(quote, "m_cmdOK"); });
+                SelectRow(frm, "m_grdQuotes", "QuoteName", "Offer Z");
+                UI.Click(frm, "m_cmdEditQuote");
+                Assert.Equal("Offer Z", shown);
                 UI.Click(frm, "m_cmdApply");
                 Guid id = OpportunityJobTests.Stored("J7 deal").Opportunity.Id;
-                Quote stored = UI.Db.QuoteDB.LoadAll(id).Single();
+                Assert.Equal(new[] { "Offer A", "Offer Y" }, UI.Db.QuoteDB.LoadAll(id).Select(q => q.Name).OrderBy(n => n));
+                Quote stored = UI.Db.QuoteDB.LoadAll(id).Single(q => q.Name == "Offer A");
                 Assert.Equal(new object[] { "Offer A", "first", DateTime.Today.AddDays(20), "offer.txt", "Offer A" },
                              new object[] { stored.Name, stored.Comment, stored.ExpiryDate, stored.DocumentName, Download(stored) });
 
@@ -83,18 +93,19 @@ namespace Tests
                     UI.Click(quote, "m_cmdRemoveDocument");
                     UI.Click(quote, "m_cmdOK");
                 });
+                SelectRow(frm, "m_grdQuotes", "QuoteName", "Offer A");
                 UI.Click(frm, "m_cmdEditQuote");
-                Assert.Equal(new object[] { "Offer B" }, ViewTests.Rows(frm, "m_gvwQuotes", "QuoteName"));
+                Assert.Contains("Offer B", ViewTests.Rows(frm, "m_gvwQuotes", "QuoteName"));
                 UI.Click(frm, "m_cmdApply");
-                stored = UI.Db.QuoteDB.LoadAll(id).Single();
-                Assert.Equal("Offer B", stored.Name);
+                stored = UI.Db.QuoteDB.LoadAll(id).Single(q => q.Name == "Offer B");
                 Assert.Equal(Guid.Empty, stored.BinaryFileId);
 
                 UI.AnswerBox(DialogResult.Yes);
+                SelectRow(frm, "m_grdQuotes", "QuoteName", "Offer B");
                 UI.Click(frm, "m_cmdDeleteQuote");
-                Assert.Empty(ViewTests.Rows(frm, "m_gvwQuotes", "QuoteName"));
+                Assert.Equal(new object[] { "Offer Y" }, ViewTests.Rows(frm, "m_gvwQuotes", "QuoteName"));
                 UI.Click(frm, "m_cmdOK");
-                Assert.Empty(UI.Db.QuoteDB.LoadAll(id));
+                Assert.Equal("Offer Y", UI.Db.QuoteDB.LoadAll(id).Single().Name);
             });
         }
 
@@ -134,29 +145,34 @@ namespace Tests
                     UI.Answer<FrmItem>(compose => { UI.Find<TextBox>(compose, "m_txtSubject").Text = item[1]; UI.Click(compose, "m_cmdOK"); });
                     Assert.Equal(new[] { "Note", "Task", "Appointment" }, NewItem(frm, item[0]));
                 }
-                Assert.Equal(new[] { "J8 meeting", "J8 note", "J8 task" }, ViewTests.Rows(frm, "m_gvwItems", "Subject").Cast<string>().OrderBy(s => s));
-                UI.Click(frm, "m_cmdApply");
-                Guid id = OpportunityJobTests.Stored("J8 deal").Opportunity.Id;
-                Assert.Equal(3, UI.Db.ItemLinkDB.ListAll(LinkedItemType.Opportunity, id).Count);
 
-                // A click on the Type header orders the rows by item type: note, task, appointment.
+                // A click on the Type header orders the unsaved rows by their item type: note, task, appointment.
                 GridControl grid = UI.Find<GridControl>(frm, "m_grdItems");
                 typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(0, -1, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)) });
                 Assert.Equal(new object[] { "J8 note", "J8 task", "J8 meeting" }, ViewTests.Rows(frm, "m_gvwItems", "Subject"));
 
+                // Each unsaved row leads to its own item: the note opens, and removing the meeting keeps the task.
                 string viewed = null;
                 UI.Answer<FrmItem>(view => { viewed = view.Text + ": " + UI.Find<TextBox>(view, "m_txtSubject").Text; UI.Click(view, "m_cmdOK"); });
-                SelectRow(frm, "m_grdItems", "Subject", "J8 task");
+                SelectRow(frm, "m_grdItems", "Subject", "J8 note");
                 UI.Click(frm, "m_cmdEditItem");
-                Assert.Equal("Task: J8 task", viewed);
+                Assert.Equal("Note: J8 note", viewed);
 
                 UI.AnswerBox(DialogResult.Yes);
                 SelectRow(frm, "m_grdItems", "Subject", "J8 meeting");
                 UI.Click(frm, "m_cmdRemoveItem");
                 Assert.Equal(new object[] { "J8 note", "J8 task" }, ViewTests.Rows(frm, "m_gvwItems", "Subject"));
-                UI.Click(frm, "m_cmdOK");
+                UI.Click(frm, "m_cmdApply");
+                Guid id = OpportunityJobTests.Stored("J8 deal").Opportunity.Id;
                 Assert.Equal(new[] { "J8 note", "J8 task" }, UI.Db.ItemLinkDB.ListAll(LinkedItemType.Opportunity, id).Select(l => l.Subject).OrderBy(s => s));
+
+                // A saved item that is removed is deleted on the server.
+                UI.AnswerBox(DialogResult.Yes);
+                SelectRow(frm, "m_grdItems", "Subject", "J8 task");
+                UI.Click(frm, "m_cmdRemoveItem");
+                UI.Click(frm, "m_cmdOK");
+                Assert.Equal("J8 note", UI.Db.ItemLinkDB.ListAll(LinkedItemType.Opportunity, id).Single().Subject);
             });
         }
 
