@@ -232,8 +232,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     DataRowView rowv1 = (DataRowView)((DataView)m_gvwItems.DataSource)[e.ListSourceRowIndex1];
                     DataRowView rowv2 = (DataRowView)((DataView)m_gvwItems.DataSource)[e.ListSourceRowIndex2];
 
-                    // Handled is set before the lookups. A failure in them is swallowed below and
-                    // leaves Result at its default, so those rows compare as equal.
+                    // Handled is set before each row's link is read. A failure there is swallowed
+                    // below and leaves Result at its default, so those rows compare as equal.
                     e.Handled = true;
                     int i1 = (int) ((ItemLink) rowv1["Item"]).SecondaryType;
                     int i2 = (int) ((ItemLink) rowv2["Item"]).SecondaryType;
