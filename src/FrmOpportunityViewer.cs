@@ -901,9 +901,12 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     Close();
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                Close();
+                // A failed save keeps the form open with its edits.
+                Cursor = Cursors.Default;
+                m_logger.Error(ex);
+                PELDEBEXMessageBox.Show("Could not save the opportunity.", "Opportunity", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -945,11 +948,11 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     RefreshGui();
                 }
             }
-                // ReSharper disable EmptyGeneralCatchClause
-            catch
-                // ReSharper restore EmptyGeneralCatchClause
+            catch (Exception ex)
             {
-
+                Cursor = Cursors.Default;
+                m_logger.Error(ex);
+                PELDEBEXMessageBox.Show("Could not save the opportunity.", "Opportunity", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 

@@ -125,6 +125,16 @@ namespace Tests
                 UI.Click(frm, "m_cmdOK");
                 Assert.True(frm.IsDisposed);
                 Assert.Equal("changed", Stored("J4 final").Opportunity.Comment);
+
+                // A save that fails on the server is told, and the viewer stays open with the edits.
+                frm = Open("J4 gone");
+                UI.Find<TextEdit>(frm, "m_txtName").Text = "J4 kept";
+                UI.Field<Dictionary<Guid, OpportunityLong>>(UI.Server, "m_opportunities").Remove(Stored("J4 gone").Opportunity.Id);
+                Func<string> failed = UI.AnswerBox(DialogResult.OK);
+                UI.Click(frm, "m_cmdOK");
+                Assert.Equal("Could not save the opportunity.", failed());
+                Assert.Equal("J4 kept", UI.Find<TextEdit>(frm, "m_txtName").Text);
+                Assert.True(frm.Visible);
             });
         }
 
