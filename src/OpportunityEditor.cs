@@ -59,6 +59,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
             base.AddSupportedAction<ServerCluster.Opportunity.Opportunity, StandardKeys>(StandardKeys.ViewDialog, OnViewOpportunityDialog);
             ModuleInfoCollection.DefaultModule.AddSupportedEvent("Note.Action.EventKeys.NewNote", OnNewNoteItem);
             ModuleInfoCollection.DefaultModule.AddSupportedEvent("Calendar.Action.EventKeys.NewCalendar", OnNewCalendarItem);
+            ModuleInfoCollection.DefaultModule.AddSupportedEvent("Email.Action.EventKeys.NewEmail", OnNewEmailItem);
         }
 
         private EventArgs OnNewCalendarItem(string key, object sender, EventArgs e)
@@ -100,8 +101,6 @@ namespace PELDEBEX.Client.Opportunity.Editor
 
         private EventArgs OnNewEmailItem(string key, object sender, EventArgs e)
         {
-            // This handler is not registered in RegisterHandlers, so the email link is only
-            // completed if something else routes the event here.
             if (m_createdItemLink == null) return null;
 
             try
@@ -143,11 +142,11 @@ namespace PELDEBEX.Client.Opportunity.Editor
                 // A failed cast or a null item throws and is swallowed by the catch; the pending
                 // link is still cleared below.
                 NewEventArgs<ServerCluster.Task.Task> args = (NewEventArgs<ServerCluster.Task.Task>)e;
+                // A link pending for another item type stays pending for its own item.
+                if (m_createdItemLink.SecondaryType != LinkedItemType.Task) return null;
                 m_createdItemLink.SecondaryId = args.Item.Id;
                 m_createdItemLink.SecondaryType = LinkedItemType.Task;
 
-                // Unlike calendar and email, no check on the pending type is made here; any
-                // pending link whose opportunity is open gets turned into a task link.
                 foreach (FrmOpportunityViewer frm in m_allForms)
                 {
                     if (frm.Opportunity.Opportunity.Id == m_createdItemLink.PrimaryId)
@@ -173,9 +172,10 @@ namespace PELDEBEX.Client.Opportunity.Editor
             try
             {
                 Framework.Note.Action.EventArgs.NewNoteEventArgs args = (Framework.Note.Action.EventArgs.NewNoteEventArgs)e;
-                // Notes created by other users fire this event too; those return early and leave
-                // the pending link in place for this user's own note.
+                // Notes created by other users, or while a link is pending for another item type,
+                // fire this event too; those return early and leave the pending link in place.
                 if (args.UserId != Global.Global.LoginUserId) return null;
+                if (m_createdItemLink.SecondaryType != LinkedItemType.Note) return null;
 
                 m_createdItemLink.SecondaryId = args.Note.Id;
                 m_createdItemLink.SecondaryType = LinkedItemType.Note;

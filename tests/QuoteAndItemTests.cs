@@ -1,16 +1,23 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using PELDEBEX.Client.Framework;
+using PELDEBEX.Client.Framework.Email.Action.EventArgs;
+using PELDEBEX.Client.Framework.Generic;
+using PELDEBEX.Client.Framework.Note.Editor.EventArgs;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Opportunity.Editor;
 using PELDEBEX.Shell;
 using PELDEBEX.ServerCluster.Common;
+using PELDEBEX.ServerCluster.Email;
 using PELDEBEX.ServerCluster.Opportunity;
 using Xunit;
+using Task = PELDEBEX.ServerCluster.Task.Task;
 
 namespace Tests
 {
@@ -173,6 +180,20 @@ namespace Tests
                 UI.Click(frm, "m_cmdRemoveItem");
                 UI.Click(frm, "m_cmdOK");
                 Assert.Equal("J8 note", UI.Db.ItemLinkDB.ListAll(LinkedItemType.Opportunity, id).Single().Subject);
+
+                // A cancelled appointment's pending link takes no note or task made elsewhere; a composed e-mail is linked when sent.
+                frm = OpportunityJobTests.Open("J8 pending");
+                UI.Answer<FrmItem>(compose => UI.Click(compose, "m_cmdCancel"));
+                NewItem(frm, "m_mnuCalendar");
+                UI.Answer<FrmItem>(compose => { UI.Find<TextBox>(compose, "m_txtSubject").Text = "J8 other note"; UI.Click(compose, "m_cmdOK"); });
+                Actions.PerformAction("Note.Editor.Modules.NoteEditor", "Note.Editor.SupportedKeys.ComposeNoteDialog", UI.Shell, new ComposeNewNoteArgs(string.Empty, null, null, EntityRelationType.Source));
+                Actions.PerformAction<Task, StandardKeys>("Opportunity.Editor.Modules.OpportunityEditor", StandardKeys.New, UI.Shell, new NewEventArgs<Task>(UI.Server.AddTask("J8 other task"), UI.Server.LoginUserId, true));
+                Assert.Empty(ViewTests.Rows(frm, "m_gvwItems", "Subject"));
+                UI.Answer<FrmItem>(email => UI.Click(email, "m_cmdOK"));
+                OpportunityEditor.CreateItem(frm, LinkedItemType.Email, new List<EntityBase>(), null);
+                Email sent = new Email() { Id = Guid.NewGuid(), Subject = "J8 e-mail", Timestamp = DateTime.UtcNow };
+                ModuleInfoCollection.DefaultModule.RaiseEvent("Email.Action.EventKeys.NewEmail", UI.Shell, new NewEmailEventArgsList(new[] { new NewEmailEventArgs(ItemDirection.OutBound, sent) }));
+                Assert.Equal(new object[] { "J8 e-mail" }, ViewTests.Rows(frm, "m_gvwItems", "Subject"));
             });
         }
 
