@@ -48,9 +48,9 @@ namespace PELDEBEX.Client.Opportunity.Editor
             }
             catch (System.Exception e)
             {
-                // On failure the input document is returned unchanged and the error is only
-                // logged.
                 Log.Error("When sync unsynced file becasue checkin success and failed when remote sync", e);
+                // Null signals failure to the caller.
+                return null;
             }
             finally
             {
