@@ -215,6 +215,9 @@ namespace PELDEBEX.Client.Opportunity.Editor
             
             m_cmdEditDocument.Enabled = !string.IsNullOrEmpty(m_txtDocument.Text);
             m_cmdRemoveDocument.Enabled = !string.IsNullOrEmpty(m_txtDocument.Text);
+
+            // Filling the fields raises their change handlers; the quote as loaded is no change.
+            m_cmdOK.Enabled = false;
         }
 
         private void SaveQuote()

@@ -65,6 +65,8 @@ namespace Tests
                 UI.Answer<FrmQuoteViewer>(quote =>
                 {
                     Func<string> box = UI.AnswerBox(DialogResult.OK);
+                    UI.Find<TextEdit>(quote, "m_txtName").Text = "typed";
+                    UI.Find<TextEdit>(quote, "m_txtName").Text = string.Empty;
                     UI.Click(quote, "m_cmdOK");
                     refused = box();
                     UI.Find<TextEdit>(quote, "m_txtName").Text = "Offer A";
