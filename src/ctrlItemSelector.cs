@@ -175,13 +175,14 @@ namespace PELDEBEX.Client.Opportunity.Editor
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.m_cmdView = new DevExpress.XtraEditors.DropDownButton();
-            this.m_ppMenu = new DevExpress.XtraBars.PopupMenu();
+            this.m_ppMenu = new DevExpress.XtraBars.PopupMenu(this.components);
             this.m_mnuNote = new DevExpress.XtraBars.BarButtonItem();
             this.m_mnuTask = new DevExpress.XtraBars.BarButtonItem();
             this.m_mnuEmail = new DevExpress.XtraBars.BarButtonItem();
             this.m_mnuCalendar = new DevExpress.XtraBars.BarButtonItem();
-            this.m_barManager = new DevExpress.XtraBars.BarManager();
+            this.m_barManager = new DevExpress.XtraBars.BarManager(this.components);
             this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();

@@ -64,6 +64,11 @@ namespace DevExpress.XtraBars
         private readonly BarDockControls m_dockControls = new BarDockControls();
         private readonly BarItems m_items = new BarItems();
 
+        public BarManager(IContainer container)
+        {
+            container.Add(this);
+        }
+
         public BarDockControls DockControls { get { return m_dockControls; } }
         public BarItems Items { get { return m_items; } }
         public Control Form { get; set; }
@@ -86,6 +91,12 @@ namespace DevExpress.XtraBars
         private readonly ContextMenuStrip m_strip = new ContextMenuStrip();
 
         internal ContextMenuStrip Strip { get { return m_strip; } }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) m_strip.Dispose();
+            base.Dispose(disposing);
+        }
     }
 
     /// <summary>Lists the visible linked items each time it opens; a click raises the item's ItemClick.</summary>
@@ -93,8 +104,9 @@ namespace DevExpress.XtraBars
     {
         private readonly LinksInfo m_links = new LinksInfo();
 
-        public PopupMenu()
+        public PopupMenu(IContainer container)
         {
+            container.Add(this);
             Strip.Opening += (s, e) => BuildItems();
         }
 
