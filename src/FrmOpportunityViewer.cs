@@ -102,7 +102,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
         /// </summary>
         private delegate void ItemCreatedDelegate(ItemLink item);
 
-        private static ItemCreatedDelegate m_onItemCreated = null;
+        private ItemCreatedDelegate m_onItemCreated = null;
         #endregion
 
         #endregion
@@ -863,11 +863,10 @@ namespace PELDEBEX.Client.Opportunity.Editor
                 // Allow saving
                 m_cmdApply.Enabled = true;
             }
-                // ReSharper disable EmptyGeneralCatchClause
-            catch
-                // ReSharper restore EmptyGeneralCatchClause
+            catch (Exception ex)
             {
-
+                m_logger.Error(ex);
+                PELDEBEXMessageBox.Show("Could not load the opportunity's links.", "Opportunity", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -1253,11 +1252,10 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     // Apply is cleared here so a freshly loaded form does not count as changed.
                     m_cmdApply.Enabled = false;
                 }
-                    // ReSharper disable EmptyGeneralCatchClause
-                catch
-                    // ReSharper restore EmptyGeneralCatchClause
+                catch (Exception ex)
                 {
-                   
+                    m_logger.Error(ex);
+                    PELDEBEXMessageBox.Show("Could not load the opportunity.", "Opportunity", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
 

@@ -8,6 +8,7 @@ using PELDEBEX.Client.Framework.Attributes;
 using PELDEBEX.Client.Framework.Generic;
 using PELDEBEX.Client.Global;
 using PELDEBEX.Client.Language;
+using PELDEBEX.Library.FormLibrary;
 using PELDEBEX.ServerCluster.Common;
 using PELDEBEX.ServerCluster.Opportunity;
 
@@ -290,6 +291,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
             // ShowDialog blocks until the form closes; the form is still added to AllViews so
             // item-created events can reach it meanwhile.
             form.ShowDialog();
+            // A form shown modally is not disposed when it closes.
+            form.Dispose();
             return null;
         }
 
@@ -485,7 +488,12 @@ namespace PELDEBEX.Client.Opportunity.Editor
                         break;
                 }
             }
-            catch { }
+            catch
+            {
+                // Nothing was opened, so no new item will fill the pending link.
+                m_createdItemLink = null;
+                PELDEBEXMessageBox.Show("Could not create the item.", "Opportunity", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+            }
         }
 
         private static string GetToList(IList<EntityBase> linkedEntities)
