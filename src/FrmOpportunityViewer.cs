@@ -210,7 +210,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
             m_cmdRemoveItem.Click += m_cmdRemoveItem_Click;
 
             // Events when new items are generated
-            m_ctrlItemSelector.OnViewChanged += m_ctrlItemSelector_Click;
+            m_ctrlItemSelector.OnTypeSelected += m_ctrlItemSelector_Click;
 
             // Sort events
             m_gvwItems.CustomColumnSort += m_gvwItems_CustomColumnSort;

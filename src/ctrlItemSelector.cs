@@ -19,9 +19,9 @@ namespace PELDEBEX.Client.Opportunity.Editor
         #region member variables
 
 
-        public EventHandler OnViewChanged;
+        public EventHandler OnTypeSelected;
 
-        private DevExpress.XtraEditors.DropDownButton m_cmdView;
+        private DevExpress.XtraEditors.DropDownButton m_cmdNew;
         private BarManager m_barManager;
         private BarDockControl barDockControlTop;
         private BarDockControl barDockControlBottom;
@@ -68,7 +68,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
             m_mnuTask.ImageIndex = PELDEBEX.Client.Icon.ControlIconList.Task;
             m_mnuEmail.ImageIndex = PELDEBEX.Client.Icon.ControlIconList.Email;
 
-            this.m_cmdView.ImageList = Icon.ControlIconList.ImageList;
+            this.m_cmdNew.ImageList = Icon.ControlIconList.ImageList;
             // The e-mail item stays registered and wired to the click handler, so showing it again
             // only needs this visibility changed.
             m_mnuEmail.Visibility = BarItemVisibility.Never;
@@ -81,22 +81,21 @@ namespace PELDEBEX.Client.Opportunity.Editor
             private set { m_selectedType = value; }
         }
         /// <summary>
-        /// These setters only relabel the menu items: DayText sets the note caption, WeekText the
-        /// task, WorkWeekText the hidden e-mail item and MonthText the appointment.
+        /// These setters only relabel the menu items.
         /// </summary>
-        public string DayText
+        public string NoteText
         {
             set { m_mnuNote.Caption = value; }
         }
-        public string WeekText
+        public string TaskText
         {
             set { m_mnuTask.Caption = value; }
         }
-        public string WorkWeekText
+        public string EmailText
         {
             set { m_mnuEmail.Caption = value; }
         }
-        public string MonthText
+        public string CalendarText
         {
             set { m_mnuCalendar.Caption = value; }
         }
@@ -107,14 +106,14 @@ namespace PELDEBEX.Client.Opportunity.Editor
             m_mnuCalendar.ItemClick += new ItemClickEventHandler(this.m_mnuItemClick);
             m_mnuTask.ItemClick += new ItemClickEventHandler(this.m_mnuItemClick);
             m_mnuEmail.ItemClick += new ItemClickEventHandler(this.m_mnuItemClick);
-            this.m_cmdView.Click += new EventHandler(this.m_cmdView_Click);
+            this.m_cmdNew.Click += new EventHandler(this.m_cmdNew_Click);
         }
 
-        private void m_cmdView_Click(object sender, System.EventArgs e)
+        private void m_cmdNew_Click(object sender, System.EventArgs e)
         {
             // Clicking the button body opens the same popup as the drop-down arrow, so the whole
             // button acts as the menu trigger.
-            m_cmdView.ShowDropDown();
+            m_cmdNew.ShowDropDown();
         }
 
 
@@ -141,8 +140,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
 
             // Listeners receive the menu's sender and ItemClickEventArgs, not this control, so
             // they should read SelectedType for the new value.
-            if (OnViewChanged != null)
-                OnViewChanged(sender, e);
+            if (OnTypeSelected != null)
+                OnTypeSelected(sender, e);
 
         }
 
@@ -176,7 +175,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.m_cmdView = new DevExpress.XtraEditors.DropDownButton();
+            this.m_cmdNew = new DevExpress.XtraEditors.DropDownButton();
             this.m_ppMenu = new DevExpress.XtraBars.PopupMenu(this.components);
             this.m_mnuNote = new DevExpress.XtraBars.BarButtonItem();
             this.m_mnuTask = new DevExpress.XtraBars.BarButtonItem();
@@ -191,17 +190,17 @@ namespace PELDEBEX.Client.Opportunity.Editor
             ((System.ComponentModel.ISupportInitialize)(this.m_barManager)).BeginInit();
             this.SuspendLayout();
             //
-            // m_cmdView
+            // m_cmdNew
             //
-            this.m_cmdView.AllowFocus = false;
-            this.m_cmdView.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_cmdView.DropDownControl = this.m_ppMenu;
-            this.m_cmdView.Location = new System.Drawing.Point(0, 0);
-            this.m_cmdView.Name = "m_cmdView";
-            this.m_barManager.SetPopupContextMenu(this.m_cmdView, this.m_ppMenu);
-            this.m_cmdView.Size = new System.Drawing.Size(89, 27);
-            this.m_cmdView.TabIndex = 4;
-            this.m_cmdView.Text = "New...";
+            this.m_cmdNew.AllowFocus = false;
+            this.m_cmdNew.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_cmdNew.DropDownControl = this.m_ppMenu;
+            this.m_cmdNew.Location = new System.Drawing.Point(0, 0);
+            this.m_cmdNew.Name = "m_cmdNew";
+            this.m_barManager.SetPopupContextMenu(this.m_cmdNew, this.m_ppMenu);
+            this.m_cmdNew.Size = new System.Drawing.Size(89, 27);
+            this.m_cmdNew.TabIndex = 4;
+            this.m_cmdNew.Text = "New...";
             //
             // m_ppMenu
             //
@@ -287,7 +286,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
             //
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.m_cmdView);
+            this.Controls.Add(this.m_cmdNew);
             this.Controls.Add(this.barDockControlLeft);
             this.Controls.Add(this.barDockControlRight);
             this.Controls.Add(this.barDockControlBottom);

@@ -47,7 +47,7 @@ namespace Tests
         /// <summary>Picks the item from the "New..." drop-down; gives back the captions it listed.</summary>
         private static string[] NewItem(FrmOpportunityViewer frm, string menuItem)
         {
-            DropDownButton button = UI.Find<DropDownButton>(frm, "m_cmdView");
+            DropDownButton button = UI.Find<DropDownButton>(frm, "m_cmdNew");
             button.PerformClick();
             ToolStripItem[] items = button.ContextMenuStrip.Items.Cast<ToolStripItem>().ToArray();
             items.Single(i => i.Name == menuItem).PerformClick();
