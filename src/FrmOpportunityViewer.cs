@@ -188,7 +188,6 @@ namespace PELDEBEX.Client.Opportunity.Editor
             m_chkReminder.CheckedChanged += OnEditValueChanged;
             m_rdgOppLead.EditValueChanged += OnEditValueChanged;
             m_cmbCampaign.EditValueChanged += OnEditValueChanged;
-            m_cmbCurrency.EditValueChanged += OnEditValueChanged;
 
             // Add a new quote
             m_cmdNewQuote.Click += m_cmdNewQuote_Click;
@@ -229,8 +228,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     // The Type column holds an Image, which has no natural order, so rows are
                     // ordered by the numeric value of each item's SecondaryType instead. Rows of
                     // the same link type group together.
-                    DataRowView rowv1 = (DataRowView)((DataView)m_gvwItems.DataSource)[e.ListSourceRowIndex1];
-                    DataRowView rowv2 = (DataRowView)((DataView)m_gvwItems.DataSource)[e.ListSourceRowIndex2];
+                    DataRowView rowv1 = ((DataView)m_gvwItems.DataSource)[e.ListSourceRowIndex1];
+                    DataRowView rowv2 = ((DataView)m_gvwItems.DataSource)[e.ListSourceRowIndex2];
 
                     // Handled is set before each row's link is read. A failure there is swallowed
                     // below and leaves Result at its default, so those rows compare as equal.
@@ -259,15 +258,10 @@ namespace PELDEBEX.Client.Opportunity.Editor
                 {
                     return;
                 }
-                int[] rows = m_gvwQuotes.GetSelectedRows();
-                int rowIndex = rows[0];
-
                 DataRow row = m_gvwQuotes.GetDataRow(m_gvwQuotes.FocusedRowHandle);
 
-                Quote q = null;
-
                 // Each row holds its own quote, saved or added in this session.
-                q = (Quote) row["Item"];
+                Quote q = (Quote) row["Item"];
 
                 if (q != null)
                 {
@@ -276,17 +270,6 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     if (m_entities != null)
                     {
                         recipients = m_entities;
-                    }
-
-                    // Find the project entity among the recipients
-                    EntityBase project = null;
-                    foreach (EntityBase entity in recipients)
-                    {
-                        if(entity.EntityType == EntityType.Project)
-                        {
-                            project = entity;
-                            break;
-                        }
                     }
 
                     // Save a temporary copy to the user
@@ -379,15 +362,10 @@ namespace PELDEBEX.Client.Opportunity.Editor
             {
                 return;
             }
-            int[] rows = m_gvwItems.GetSelectedRows();
-            int rowIndex = rows[0];
-
             DataRow row = m_gvwItems.GetDataRow(m_gvwItems.FocusedRowHandle);
 
-            ItemLink link = null;
-
             // Each row holds its own link, saved or added in this session.
-            link = (ItemLink) row["Item"];
+            ItemLink link = (ItemLink) row["Item"];
 
             if (link != null)
             {
@@ -457,14 +435,9 @@ namespace PELDEBEX.Client.Opportunity.Editor
             {
                 return;
             }
-            int[] rows = m_gvwItems.GetSelectedRows();
-            int rowIndex = rows[0];
-
             DataRow row = m_gvwItems.GetDataRow(m_gvwItems.FocusedRowHandle);
 
-            ItemLink link = null;
-
-            link = (ItemLink) row["Item"];
+            ItemLink link = (ItemLink) row["Item"];
 
             // Get the module 
             IModule module = ModuleInfoCollection.InstanceOf()[
@@ -510,14 +483,9 @@ namespace PELDEBEX.Client.Opportunity.Editor
             {
                 return;
             }
-            int[] rows = m_gvwQuotes.GetSelectedRows();
-            int rowIndex = rows[0];
-
             DataRow row = m_gvwQuotes.GetDataRow(m_gvwQuotes.FocusedRowHandle);
 
-            Quote q = null;
-
-            q = (Quote) row["Item"];
+            Quote q = (Quote) row["Item"];
 
             if (q != null)
             {
@@ -560,14 +528,9 @@ namespace PELDEBEX.Client.Opportunity.Editor
             {
                 return;
             }
-            int[] rows = m_gvwQuotes.GetSelectedRows();
-            int rowIndex = rows[0];
-
             DataRow row = m_gvwQuotes.GetDataRow(m_gvwQuotes.FocusedRowHandle);
 
-            Quote q = null;
-
-            q = (Quote) row["Item"];
+            Quote q = (Quote) row["Item"];
 
             if (q != null)
             {
@@ -624,7 +587,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     string user = UserDB.UserFromUserId(q.UserId).Name;
 
                     // Add a row
-                    DataRow row = m_quotesData.Rows.Add(new object[]{q.Id,
+                    m_quotesData.Rows.Add(new object[]{q.Id,
                                                                  q.Name,
                                                                  q.ExpiryDate,
                                                                  user,
@@ -1131,8 +1094,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     // editor is left empty. The comparison uses dates only, which ignores the time
                     // part of the minimum value.
                     DateTime dt = Opportunity.Opportunity.ExpiryDate.Date;
-                    var d = Constants.SqlMinimumDateTime;
-                    if (dt > d.Date)
+                    if (dt > Constants.SqlMinimumDateTime.Date)
                         m_dtCloseDate.EditValue = Opportunity.Opportunity.ExpiryDate;
 
                     m_txtComments.Text = Opportunity.Opportunity.Comment;
@@ -1301,8 +1263,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
 
             for ( int index = 0; index < list.Properties.Items.Count; index++ )
             {
-                OpportunityProperty phase = (OpportunityProperty)list.Properties.Items[index];
-                if ( phase.Id == item.Id )
+                OpportunityProperty property = (OpportunityProperty)list.Properties.Items[index];
+                if ( property.Id == item.Id )
                 {
                     list.SelectedIndex = index;
                     return;
@@ -1323,8 +1285,8 @@ namespace PELDEBEX.Client.Opportunity.Editor
 
             for ( int index = 0; index < list.Properties.Items.Count; index++ )
             {
-                Currency phase = (Currency)list.Properties.Items[index];
-                if ( phase.Id == item.Id )
+                Currency currency = (Currency)list.Properties.Items[index];
+                if ( currency.Id == item.Id )
                 {
                     list.SelectedIndex = index;
                     return;
@@ -1380,7 +1342,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
             }
 
             // Insert into the data table
-            DataRow row = m_itemsData.Rows.Add(new object[] { item.Id,
+            m_itemsData.Rows.Add(new object[] { item.Id,
                                                             item.Subject,
                                                             item.Date,
                                                             img,

@@ -110,8 +110,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
                     // Opening the document counts as a change, since it may be edited outside the
                     // dialog.
                     OnChange();
-                    string path = m_tempLoc;
-                    System.Diagnostics.Process.Start(path);
+                    System.Diagnostics.Process.Start(m_tempLoc);
                 }
             }
             catch

@@ -366,8 +366,7 @@ namespace PELDEBEX.Client.Opportunity.Editor
 
         private void NotifyPanels(StandardKeys message, OpportunityLong opp)
         {
-            ServerCluster.Opportunity.Opportunity eventOpp = opp.Opportunity;
-            NewEventArgs<ServerCluster.Opportunity.Opportunity> args = new NewEventArgs<ServerCluster.Opportunity.Opportunity>(eventOpp, Global.Global.LoginUserId, true);
+            NewEventArgs<ServerCluster.Opportunity.Opportunity> args = new NewEventArgs<ServerCluster.Opportunity.Opportunity>(opp.Opportunity, Global.Global.LoginUserId, true);
 
             // All four list panels get the same args object.
             Actions.PerformAction<ServerCluster.Opportunity.Opportunity, StandardKeys>("Opportunity.Module.LogPanel", message, this, args);
