@@ -55,11 +55,11 @@ namespace Tests
         }
 
         [Fact]
-        public void J7_QuotesAreAddedEditedAndDeletedWithTheirDocuments()
+        public void QuotesAreAddedEditedAndDeletedWithTheirDocuments()
         {
             UI.Run(() =>
             {
-                FrmOpportunityViewer frm = OpportunityJobTests.Open("J7 deal");
+                FrmOpportunityViewer frm = OpportunityTests.Open("Quoted deal");
                 string document = NewDocument("offer.txt", "Offer A");
                 string refused = null;
                 UI.Answer<FrmQuoteViewer>(quote =>
@@ -89,7 +89,7 @@ namespace Tests
                 UI.Click(frm, "m_cmdEditQuote");
                 Assert.Equal("Offer Z", shown);
                 UI.Click(frm, "m_cmdApply");
-                Guid id = OpportunityJobTests.Stored("J7 deal").Opportunity.Id;
+                Guid id = OpportunityTests.Stored("Quoted deal").Opportunity.Id;
                 Assert.Equal(new[] { "Offer A", "Offer Y" }, UI.Db.QuoteDB.LoadAll(id).Select(q => q.Name).OrderBy(n => n));
                 Quote stored = UI.Db.QuoteDB.LoadAll(id).Single(q => q.Name == "Offer A");
                 Assert.Equal(new object[] { "Offer A", "first", DateTime.Today.AddDays(20), "offer.txt", "Offer A" },
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J7_EmailQuoteHandsACopyOfTheDocumentAndTheLinkedAddressesToTheEmailEditor()
+        public void EmailQuoteHandsACopyOfTheDocumentAndTheLinkedAddressesToTheEmailEditor()
         {
             UI.Run(() =>
             {
@@ -138,18 +138,18 @@ namespace Tests
         }
 
         [Fact]
-        public void J8_LinkedItemsAreCreatedThroughTheirModulesOpenedSortedAndRemoved()
+        public void LinkedItemsAreCreatedThroughTheirModulesOpenedSortedAndRemoved()
         {
             UI.Run(() =>
             {
-                UI.Find<TextBox>(UI.Shell, "m_txtTitle").Text = "J8 unsaved";
+                UI.Find<TextBox>(UI.Shell, "m_txtTitle").Text = "Linked unsaved";
                 UI.Click(UI.Shell, "m_cmdNewOpportunity");
                 Func<string> refused = UI.AnswerBox(DialogResult.OK);
                 NewItem(UI.OpenForm<FrmOpportunityViewer>(), "m_mnuTask");
                 Assert.Equal("You need to save the opportunity before adding new items.", refused());
 
-                FrmOpportunityViewer frm = OpportunityJobTests.Open("J8 deal");
-                foreach (string[] item in new[] { new[] { "m_mnuTask", "J8 task" }, new[] { "m_mnuCalendar", "J8 meeting" }, new[] { "m_mnuNote", "J8 note" } })
+                FrmOpportunityViewer frm = OpportunityTests.Open("Linked deal");
+                foreach (string[] item in new[] { new[] { "m_mnuTask", "Linked task" }, new[] { "m_mnuCalendar", "Linked meeting" }, new[] { "m_mnuNote", "Linked note" } })
                 {
                     UI.Answer<FrmItem>(compose => { UI.Find<TextBox>(compose, "m_txtSubject").Text = item[1]; UI.Click(compose, "m_cmdOK"); });
                     Assert.Equal(new[] { "Note", "Task", "Appointment" }, NewItem(frm, item[0]));
@@ -159,57 +159,57 @@ namespace Tests
                 GridControl grid = UI.Find<GridControl>(frm, "m_grdItems");
                 typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(0, -1, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)) });
-                Assert.Equal(new object[] { "J8 note", "J8 task", "J8 meeting" }, ViewTests.Rows(frm, "m_gvwItems", "Subject"));
+                Assert.Equal(new object[] { "Linked note", "Linked task", "Linked meeting" }, ViewTests.Rows(frm, "m_gvwItems", "Subject"));
 
                 // Each unsaved row leads to its own item: the note opens, and removing the meeting keeps the task.
                 string viewed = null;
                 UI.Answer<FrmItem>(view => { viewed = view.Text + ": " + UI.Find<TextBox>(view, "m_txtSubject").Text; UI.Click(view, "m_cmdOK"); });
-                SelectRow(frm, "m_grdItems", "Subject", "J8 note");
+                SelectRow(frm, "m_grdItems", "Subject", "Linked note");
                 UI.Click(frm, "m_cmdEditItem");
-                Assert.Equal("Note: J8 note", viewed);
+                Assert.Equal("Note: Linked note", viewed);
 
                 UI.AnswerBox(DialogResult.Yes);
-                SelectRow(frm, "m_grdItems", "Subject", "J8 meeting");
+                SelectRow(frm, "m_grdItems", "Subject", "Linked meeting");
                 UI.Click(frm, "m_cmdRemoveItem");
-                Assert.Equal(new object[] { "J8 note", "J8 task" }, ViewTests.Rows(frm, "m_gvwItems", "Subject"));
+                Assert.Equal(new object[] { "Linked note", "Linked task" }, ViewTests.Rows(frm, "m_gvwItems", "Subject"));
                 UI.Click(frm, "m_cmdApply");
-                Guid id = OpportunityJobTests.Stored("J8 deal").Opportunity.Id;
-                Assert.Equal(new[] { "J8 note", "J8 task" }, UI.Db.ItemLinkDB.ListAll(LinkedItemType.Opportunity, id).Select(l => l.Subject).OrderBy(s => s));
+                Guid id = OpportunityTests.Stored("Linked deal").Opportunity.Id;
+                Assert.Equal(new[] { "Linked note", "Linked task" }, UI.Db.ItemLinkDB.ListAll(LinkedItemType.Opportunity, id).Select(l => l.Subject).OrderBy(s => s));
 
                 // A saved item that is removed is deleted on the server.
                 UI.AnswerBox(DialogResult.Yes);
-                SelectRow(frm, "m_grdItems", "Subject", "J8 task");
+                SelectRow(frm, "m_grdItems", "Subject", "Linked task");
                 UI.Click(frm, "m_cmdRemoveItem");
                 UI.Click(frm, "m_cmdOK");
-                Assert.Equal("J8 note", UI.Db.ItemLinkDB.ListAll(LinkedItemType.Opportunity, id).Single().Subject);
+                Assert.Equal("Linked note", UI.Db.ItemLinkDB.ListAll(LinkedItemType.Opportunity, id).Single().Subject);
 
                 // A cancelled appointment's pending link takes no note or task made elsewhere; a composed e-mail is linked when sent.
-                frm = OpportunityJobTests.Open("J8 pending");
+                frm = OpportunityTests.Open("Linked pending");
                 UI.Answer<FrmItem>(compose => UI.Click(compose, "m_cmdCancel"));
                 NewItem(frm, "m_mnuCalendar");
-                UI.Answer<FrmItem>(compose => { UI.Find<TextBox>(compose, "m_txtSubject").Text = "J8 other note"; UI.Click(compose, "m_cmdOK"); });
+                UI.Answer<FrmItem>(compose => { UI.Find<TextBox>(compose, "m_txtSubject").Text = "Linked other note"; UI.Click(compose, "m_cmdOK"); });
                 Actions.PerformAction("Note.Editor.Modules.NoteEditor", "Note.Editor.SupportedKeys.ComposeNoteDialog", UI.Shell, new ComposeNewNoteArgs(string.Empty, null, null, EntityRelationType.Source));
-                Actions.PerformAction<Task, StandardKeys>("Opportunity.Editor.Modules.OpportunityEditor", StandardKeys.New, UI.Shell, new NewEventArgs<Task>(UI.Server.AddTask("J8 other task"), UI.Server.LoginUserId, true));
+                Actions.PerformAction<Task, StandardKeys>("Opportunity.Editor.Modules.OpportunityEditor", StandardKeys.New, UI.Shell, new NewEventArgs<Task>(UI.Server.AddTask("Linked other task"), UI.Server.LoginUserId, true));
                 Assert.Empty(ViewTests.Rows(frm, "m_gvwItems", "Subject"));
                 UI.Answer<FrmItem>(email => UI.Click(email, "m_cmdOK"));
                 OpportunityEditor.CreateItem(frm, LinkedItemType.Email, new List<EntityBase>(), null);
-                Email sent = new Email() { Id = Guid.NewGuid(), Subject = "J8 e-mail", Timestamp = DateTime.UtcNow };
+                Email sent = new Email() { Id = Guid.NewGuid(), Subject = "Linked e-mail", Timestamp = DateTime.UtcNow };
                 ModuleInfoCollection.DefaultModule.RaiseEvent("Email.Action.EventKeys.NewEmail", UI.Shell, new NewEmailEventArgsList(new[] { new NewEmailEventArgs(ItemDirection.OutBound, sent) }));
-                Assert.Equal(new object[] { "J8 e-mail" }, ViewTests.Rows(frm, "m_gvwItems", "Subject"));
+                Assert.Equal(new object[] { "Linked e-mail" }, ViewTests.Rows(frm, "m_gvwItems", "Subject"));
             });
         }
 
         [Fact]
-        public void J10_SaveQuoteStoresTheQuoteWithItsDocument()
+        public void SaveQuoteStoresTheQuoteWithItsDocument()
         {
             UI.Run(() =>
             {
-                OpportunityLong opportunity = new OpportunityLong() { Opportunity = new Opportunity() { Name = "J10 deal" } };
+                OpportunityLong opportunity = new OpportunityLong() { Opportunity = new Opportunity() { Name = "Stored deal" } };
                 Guid id = UI.Db.OpportunityDB.Insert(ref opportunity, new Quote[0], new ItemLink[0]);
-                Quote quote = new Quote() { OpportunityId = id, Name = "J10 quote", DocumentName = "j10.txt", TempLoc = NewDocument("j10.txt", "J10 terms") };
+                Quote quote = new Quote() { OpportunityId = id, Name = "Stored quote", DocumentName = "stored.txt", TempLoc = NewDocument("stored.txt", "Stored terms") };
                 OpportunityEditor.instanceOf().Save(quote);
-                Quote stored = UI.Db.QuoteDB.LoadAll(id).Single(q => q.Name == "J10 quote");
-                Assert.Equal("J10 terms", Download(stored));
+                Quote stored = UI.Db.QuoteDB.LoadAll(id).Single(q => q.Name == "Stored quote");
+                Assert.Equal("Stored terms", Download(stored));
             });
         }
     }

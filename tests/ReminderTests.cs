@@ -40,13 +40,13 @@ namespace Tests
         }
 
         [Fact]
-        public void J9_PopupShowsTheOpportunityDismissMarksItAndSnoozeMovesIt()
+        public void PopupShowsTheOpportunityDismissMarksItAndSnoozeMovesIt()
         {
             UI.Run(() =>
             {
                 DateTime expiry = DateTime.UtcNow.Date.AddDays(5);
-                FrmOpportunityReminder frm = ShowReminder("J9 deal", OpportunityClassification.Opportunity, expiry);
-                Assert.Equal(string.Format("Opportunity \"J9 deal\" closes on {0}.", expiry.ToLocalTime().ToShortDateString()), UI.Find<Label>(frm, "m_lblSubject").Text);
+                FrmOpportunityReminder frm = ShowReminder("Popup deal", OpportunityClassification.Opportunity, expiry);
+                Assert.Equal(string.Format("Opportunity \"Popup deal\" closes on {0}.", expiry.ToLocalTime().ToShortDateString()), UI.Find<Label>(frm, "m_lblSubject").Text);
                 Assert.Equal(Pixel(ControlIconList.ImageList.Images[ControlIconList.Opportunity]), Pixel(UI.Find<PictureBox>(frm, "m_imgDesc").Image));
                 Assert.NotEqual(Pixel(ControlIconList.ImageList.Images[ControlIconList.Lead]), Pixel(UI.Find<PictureBox>(frm, "m_imgDesc").Image));
                 Assert.Equal(new Size(16, 16), frm.Icon.Size);
@@ -54,23 +54,23 @@ namespace Tests
                 // One day of a close date five days away leaves the whole minutes until then.
                 DateTime before = DateTime.Now;
                 Snooze(frm, "1 day");
-                int left = OpportunityJobTests.Stored("J9 deal").Reminder.TimeBeforeStart;
+                int left = OpportunityTests.Stored("Popup deal").Reminder.TimeBeforeStart;
                 Assert.InRange(left, (int)(expiry.ToLocalTime().Date - DateTime.Now.AddDays(1)).TotalMinutes, (int)(expiry.ToLocalTime().Date - before.AddDays(1)).TotalMinutes);
 
                 // A delay past the close date is stored as the negated minutes from the close date
                 // to now plus the delay, so the reminder falls due two weeks from now.
-                UI.OnShell("J9 deal", "m_cmdReminder");
+                UI.OnShell("Popup deal", "m_cmdReminder");
                 before = DateTime.Now;
                 Snooze(UI.OpenForm<FrmOpportunityReminder>(), "2 weeks");
-                int past = OpportunityJobTests.Stored("J9 deal").Reminder.TimeBeforeStart;
+                int past = OpportunityTests.Stored("Popup deal").Reminder.TimeBeforeStart;
                 Assert.InRange(past, -(int)(DateTime.Now.AddDays(14) - expiry.ToLocalTime().Date).TotalMinutes, -(int)(before.AddDays(14) - expiry.ToLocalTime().Date).TotalMinutes);
 
-                UI.OnShell("J9 deal", "m_cmdReminder");
-                Assert.False(OpportunityJobTests.Stored("J9 deal").Reminder.Notified);
+                UI.OnShell("Popup deal", "m_cmdReminder");
+                Assert.False(OpportunityTests.Stored("Popup deal").Reminder.Notified);
                 UI.Click(UI.OpenForm<FrmOpportunityReminder>(), "m_cmdDismiss");
-                Assert.True(OpportunityJobTests.Stored("J9 deal").Reminder.Notified);
+                Assert.True(OpportunityTests.Stored("Popup deal").Reminder.Notified);
 
-                FrmOpportunityReminder lead = ShowReminder("J9 lead", OpportunityClassification.Lead, expiry);
+                FrmOpportunityReminder lead = ShowReminder("Popup lead", OpportunityClassification.Lead, expiry);
                 Assert.Equal(Pixel(ControlIconList.ImageList.Images[ControlIconList.Lead]), Pixel(UI.Find<PictureBox>(lead, "m_imgDesc").Image));
             });
         }

@@ -44,7 +44,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_ViewShowsTheStoredOpportunityAsWindowAndAsDialog()
+        public void ViewShowsTheStoredOpportunityAsWindowAndAsDialog()
         {
             UI.Run(() =>
             {

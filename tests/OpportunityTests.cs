@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class OpportunityJobTests
+    public class OpportunityTests
     {
         /// <summary>Stores a new opportunity on the server and opens it from the shell.</summary>
         internal static FrmOpportunityViewer Open(string name, DateTime expiry = default(DateTime))
@@ -41,15 +41,15 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_ComposeStoresTheNewOpportunityWithItsDefaultsAndRelations()
+        public void ComposeStoresTheNewOpportunityWithItsDefaultsAndRelations()
         {
             UI.Run(() =>
             {
                 SelectEntities("Acme Ltd", "Dana Buyer");
-                UI.Find<TextBox>(UI.Shell, "m_txtTitle").Text = "J1 deal";
+                UI.Find<TextBox>(UI.Shell, "m_txtTitle").Text = "Composed deal";
                 UI.Click(UI.Shell, "m_cmdNewOpportunity");
                 FrmOpportunityViewer frm = UI.OpenForm<FrmOpportunityViewer>();
-                Assert.Equal("J1 deal", UI.Find<TextEdit>(frm, "m_txtName").Text);
+                Assert.Equal("Composed deal", UI.Find<TextEdit>(frm, "m_txtName").Text);
                 Assert.Equal("New Business", UI.Find<ComboBoxEdit>(frm, "m_cmbType").Text);
                 Assert.Equal("Prospecting", UI.Find<ComboBoxEdit>(frm, "m_cmbStage").Text);
                 Assert.Equal("EUR", UI.Find<ComboBoxEdit>(frm, "m_cmbCurrency").Text);
@@ -57,14 +57,14 @@ namespace Tests
                 UI.Click(frm, "m_cmdOK");
 
                 Assert.True(frm.IsDisposed);
-                OpportunityLong stored = Stored("J1 deal");
+                OpportunityLong stored = Stored("Composed deal");
                 Assert.Equal("Prospecting", stored.Stage.Name);
                 Assert.Equal("New Business", stored.Type.Name);
                 Assert.Equal("EUR", stored.Currency.Name);
                 Assert.Equal(OpportunityClassification.Opportunity, stored.Opportunity.Classification);
                 IEnumerable<Guid> related = UI.Db.ItemRelationDB.ListAll(ItemType.Opportunity, stored.Opportunity.Id).Select(r => r.LeftId);
                 Assert.Equal(UI.Server.Entities.Where(e => e.Name == "Acme Ltd" || e.Name == "Dana Buyer").Select(e => e.Id).OrderBy(i => i), related.OrderBy(i => i));
-                Assert.Contains(UI.Find<ListBox>(UI.Shell, "m_lstOpportunities").Items.Cast<Opportunity>(), o => o.Name == "J1 deal");
+                Assert.Contains(UI.Find<ListBox>(UI.Shell, "m_lstOpportunities").Items.Cast<Opportunity>(), o => o.Name == "Composed deal");
 
                 // With no title, the name comes from the first entity selected in the shell.
                 SelectEntities("Globex Corp");
@@ -75,36 +75,36 @@ namespace Tests
         }
 
         [Fact]
-        public void J2_ComposeFromEmailListsAndStoresTheEmailLink()
+        public void ComposeFromEmailListsAndStoresTheEmailLink()
         {
             UI.Run(() =>
             {
                 UI.Click(UI.Shell, "m_cmdNewFromEmail");
                 FrmOpportunityViewer frm = UI.OpenForm<FrmOpportunityViewer>();
                 Assert.Equal(new object[] { "Request for a quote" }, ViewTests.Rows(frm, "m_gvwItems", "Subject"));
-                UI.Find<TextEdit>(frm, "m_txtName").Text = "J2 deal";
+                UI.Find<TextEdit>(frm, "m_txtName").Text = "Mailed deal";
                 UI.Click(frm, "m_cmdOK");
 
-                ItemLink link = UI.Db.ItemLinkDB.ListAll(LinkedItemType.Opportunity, Stored("J2 deal").Opportunity.Id).Single();
+                ItemLink link = UI.Db.ItemLinkDB.ListAll(LinkedItemType.Opportunity, Stored("Mailed deal").Opportunity.Id).Single();
                 Assert.Equal(LinkedItemType.Email, link.SecondaryType);
                 Assert.Equal(UI.Server.Emails.Single().Email.Id, link.SecondaryId);
             });
         }
 
         [Fact]
-        public void J4_ApplyOkCancelAndAnEmptyNameDoWhatTheySay()
+        public void ApplyOkCancelAndAnEmptyNameDoWhatTheySay()
         {
             UI.Run(() =>
             {
-                FrmOpportunityViewer frm = Open("J4 deal");
-                UI.Find<TextEdit>(frm, "m_txtName").Text = "J4 renamed";
+                FrmOpportunityViewer frm = Open("Saved deal");
+                UI.Find<TextEdit>(frm, "m_txtName").Text = "Saved renamed";
                 UI.Find<SpinEdit>(frm, "m_spnProbability").Value = 30;
                 UI.Find<RadioGroup>(frm, "m_rdgOppLead").SelectedIndex = 1;
                 UI.Click(frm, "m_cmdApply");
                 Assert.True(frm.Visible);
                 Assert.False(UI.Find<SimpleButton>(frm, "m_cmdApply").Enabled);
-                Assert.Equal(30, Stored("J4 renamed").Opportunity.Probability);
-                Assert.Equal(OpportunityClassification.Lead, Stored("J4 renamed").Opportunity.Classification);
+                Assert.Equal(30, Stored("Saved renamed").Opportunity.Probability);
+                Assert.Equal(OpportunityClassification.Lead, Stored("Saved renamed").Opportunity.Classification);
 
                 // Cancel with a change asks; No keeps the viewer open.
                 UI.Find<MemoEdit>(frm, "m_txtComments").Text = "changed";
@@ -119,31 +119,31 @@ namespace Tests
                 UI.Click(frm, "m_cmdOK");
                 Assert.Equal(LanguageService.GetString("Form.Opportunity.Viewer.FrmOpportunityViewer.Validation.Message1"), refused());
                 Assert.True(frm.Visible);
-                Assert.NotEqual("changed", Stored("J4 renamed").Opportunity.Comment);
+                Assert.NotEqual("changed", Stored("Saved renamed").Opportunity.Comment);
 
-                UI.Find<TextEdit>(frm, "m_txtName").Text = "J4 final";
+                UI.Find<TextEdit>(frm, "m_txtName").Text = "Saved final";
                 UI.Click(frm, "m_cmdOK");
                 Assert.True(frm.IsDisposed);
-                Assert.Equal("changed", Stored("J4 final").Opportunity.Comment);
+                Assert.Equal("changed", Stored("Saved final").Opportunity.Comment);
 
                 // A save that fails on the server is told, and the viewer stays open with the edits.
-                frm = Open("J4 gone");
-                UI.Find<TextEdit>(frm, "m_txtName").Text = "J4 kept";
-                UI.Field<Dictionary<Guid, OpportunityLong>>(UI.Server, "m_opportunities").Remove(Stored("J4 gone").Opportunity.Id);
+                frm = Open("Saved gone");
+                UI.Find<TextEdit>(frm, "m_txtName").Text = "Saved kept";
+                UI.Field<Dictionary<Guid, OpportunityLong>>(UI.Server, "m_opportunities").Remove(Stored("Saved gone").Opportunity.Id);
                 Func<string> failed = UI.AnswerBox(DialogResult.OK);
                 UI.Click(frm, "m_cmdOK");
                 Assert.Equal("Could not save the opportunity.", failed());
-                Assert.Equal("J4 kept", UI.Find<TextEdit>(frm, "m_txtName").Text);
+                Assert.Equal("Saved kept", UI.Find<TextEdit>(frm, "m_txtName").Text);
                 Assert.True(frm.Visible);
             });
         }
 
         [Fact]
-        public void J5_ReminderNeedsACloseDateIsStoredAndDeletedWhenUnticked()
+        public void ReminderNeedsACloseDateIsStoredAndDeletedWhenUnticked()
         {
             UI.Run(() =>
             {
-                FrmOpportunityViewer frm = Open("J5 deal");
+                FrmOpportunityViewer frm = Open("Reminded deal");
                 CheckEdit reminder = UI.Find<CheckEdit>(frm, "m_chkReminder");
                 DateEdit closeDate = UI.Find<DateEdit>(frm, "m_dtCloseDate");
                 Func<string> refused = UI.AnswerBox(DialogResult.OK);
@@ -158,10 +158,10 @@ namespace Tests
                 UI.Find<ComboBoxEdit>(frm, "m_cmbReminderType").SelectedIndex = 1;
                 UI.Find<ComboBoxEdit>(frm, "m_cmbReminder").Text = "1 hour";
                 UI.Click(frm, "m_cmdApply");
-                Reminder stored = Stored("J5 deal").Reminder;
+                Reminder stored = Stored("Reminded deal").Reminder;
                 Assert.Equal(ReminderType.Email, stored.ReminderType);
                 Assert.Equal(60, stored.TimeBeforeStart);
-                Assert.Equal(closeDate.Value, Stored("J5 deal").Opportunity.ExpiryDate);
+                Assert.Equal(closeDate.Value, Stored("Reminded deal").Opportunity.ExpiryDate);
 
                 // Unticked, the box clears the close date, and a reminder is refused again.
                 reminder.Checked = false;
@@ -171,16 +171,16 @@ namespace Tests
                 reminder.Checked = true;
                 Assert.Equal(LanguageService.GetString("Form.Opportunity.Viewer.FrmOpportunitykViewer.SetCloseDate.Message"), refused());
                 UI.Click(frm, "m_cmdOK");
-                Assert.Null(Stored("J5 deal").Reminder);
+                Assert.Null(Stored("Reminded deal").Reminder);
             });
         }
 
         [Fact]
-        public void J6_AssignToStaysBehindTheLicenceAndStoresTheTickedUsers()
+        public void AssignToStaysBehindTheLicenceAndStoresTheTickedUsers()
         {
             UI.Run(() =>
             {
-                FrmOpportunityViewer frm = Open("J6 deal");
+                FrmOpportunityViewer frm = Open("Assigned deal");
                 Assert.False(UI.Find<SimpleButton>(frm, "m_cmdAssignTo").Enabled);
 
                 UI.Answer<frmChooseUsers>(dialog =>
@@ -196,7 +196,7 @@ namespace Tests
 
                 UI.Click(frm, "m_cmdOK");
                 Assert.Equal(new[] { "Bob Sales", "Carla Support" },
-                             Stored("J6 deal").AssignedToUsers.Select(id => UI.Db.UserDB.ReadAll().Single(u => u.Id == id).Name).OrderBy(n => n));
+                             Stored("Assigned deal").AssignedToUsers.Select(id => UI.Db.UserDB.ReadAll().Single(u => u.Id == id).Name).OrderBy(n => n));
             });
         }
     }
